@@ -1,4 +1,5 @@
 namespace CallaVik.ServiceReference {
+    using CallaVik = global::CallaVik;
     using System.ServiceModel;
     
     

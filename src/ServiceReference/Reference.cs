@@ -439,4 +439,432 @@ namespace CallaVik.ServiceReference {
             this.@return = @return;
         }
     }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="SAS_ApplyUpdates", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class SAS_ApplyUpdatesRequest {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public string ProviderName;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=1)]
+        public object Delta;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=2)]
+        public int MaxErrors;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=3)]
+        public object OwnerData;
+        
+        public SAS_ApplyUpdatesRequest() {
+        }
+        
+        public SAS_ApplyUpdatesRequest(string ProviderName, object Delta, int MaxErrors, object OwnerData) {
+            this.ProviderName = ProviderName;
+            this.Delta = Delta;
+            this.MaxErrors = MaxErrors;
+            this.OwnerData = OwnerData;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="SAS_ApplyUpdatesResponse", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class SAS_ApplyUpdatesResponse {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public int ErrorCount;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=1)]
+        public object OwnerData;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=2)]
+        public object @return;
+        
+        public SAS_ApplyUpdatesResponse() {
+        }
+        
+        public SAS_ApplyUpdatesResponse(int ErrorCount, object OwnerData, object @return) {
+            this.ErrorCount = ErrorCount;
+            this.OwnerData = OwnerData;
+            this.@return = @return;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="SAS_GetRecords", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class SAS_GetRecordsRequest {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public string ProviderName;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=1)]
+        public int Count;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=2)]
+        public int Options;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=3)]
+        public string CommandText;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=4)]
+        public object Params;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=5)]
+        public object OwnerData;
+        
+        public SAS_GetRecordsRequest() {
+        }
+        
+        public SAS_GetRecordsRequest(string ProviderName, int Count, int Options, string CommandText, object Params, object OwnerData) {
+            this.ProviderName = ProviderName;
+            this.Count = Count;
+            this.Options = Options;
+            this.CommandText = CommandText;
+            this.Params = Params;
+            this.OwnerData = OwnerData;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="SAS_GetRecordsResponse", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class SAS_GetRecordsResponse {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public int RecsOut;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=1)]
+        public object Params;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=2)]
+        public object OwnerData;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=3)]
+        public object @return;
+        
+        public SAS_GetRecordsResponse() {
+        }
+        
+        public SAS_GetRecordsResponse(int RecsOut, object Params, object OwnerData, object @return) {
+            this.RecsOut = RecsOut;
+            this.Params = Params;
+            this.OwnerData = OwnerData;
+            this.@return = @return;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="SAS_DataRequest", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class SAS_DataRequestRequest {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public string ProviderName;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=1)]
+        public object Data;
+        
+        public SAS_DataRequestRequest() {
+        }
+        
+        public SAS_DataRequestRequest(string ProviderName, object Data) {
+            this.ProviderName = ProviderName;
+            this.Data = Data;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="SAS_DataRequestResponse", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class SAS_DataRequestResponse {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public object @return;
+        
+        public SAS_DataRequestResponse() {
+        }
+        
+        public SAS_DataRequestResponse(object @return) {
+            this.@return = @return;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="SAS_GetProviderNames", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class SAS_GetProviderNamesRequest {
+        public SAS_GetProviderNamesRequest() {
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="SAS_GetProviderNamesResponse", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class SAS_GetProviderNamesResponse {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public string[] @return;
+        
+        public SAS_GetProviderNamesResponse() {
+        }
+        
+        public SAS_GetProviderNamesResponse(string[] @return) {
+            this.@return = @return;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="SAS_GetParams", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class SAS_GetParamsRequest {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public string ProviderName;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=1)]
+        public object OwnerData;
+        
+        public SAS_GetParamsRequest() {
+        }
+        
+        public SAS_GetParamsRequest(string ProviderName, object OwnerData) {
+            this.ProviderName = ProviderName;
+            this.OwnerData = OwnerData;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="SAS_GetParamsResponse", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class SAS_GetParamsResponse {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public object OwnerData;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=1)]
+        public object @return;
+        
+        public SAS_GetParamsResponse() {
+        }
+        
+        public SAS_GetParamsResponse(object OwnerData, object @return) {
+            this.OwnerData = OwnerData;
+            this.@return = @return;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="SAS_RowRequest", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class SAS_RowRequestRequest {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public string ProviderName;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=1)]
+        public object Row;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=2)]
+        public int RequestType;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=3)]
+        public object OwnerData;
+        
+        public SAS_RowRequestRequest() {
+        }
+        
+        public SAS_RowRequestRequest(string ProviderName, object Row, int RequestType, object OwnerData) {
+            this.ProviderName = ProviderName;
+            this.Row = Row;
+            this.RequestType = RequestType;
+            this.OwnerData = OwnerData;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="SAS_RowRequestResponse", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class SAS_RowRequestResponse {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public object OwnerData;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=1)]
+        public object @return;
+        
+        public SAS_RowRequestResponse() {
+        }
+        
+        public SAS_RowRequestResponse(object OwnerData, object @return) {
+            this.OwnerData = OwnerData;
+            this.@return = @return;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="SAS_Execute", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class SAS_ExecuteRequest {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public string ProviderName;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=1)]
+        public string CommandText;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=2)]
+        public object Params;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=3)]
+        public object OwnerData;
+        
+        public SAS_ExecuteRequest() {
+        }
+        
+        public SAS_ExecuteRequest(string ProviderName, string CommandText, object Params, object OwnerData) {
+            this.ProviderName = ProviderName;
+            this.CommandText = CommandText;
+            this.Params = Params;
+            this.OwnerData = OwnerData;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="SAS_ExecuteResponse", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class SAS_ExecuteResponse {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public object Params;
+        
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=1)]
+        public object OwnerData;
+        
+        public SAS_ExecuteResponse() {
+        }
+        
+        public SAS_ExecuteResponse(object Params, object OwnerData) {
+            this.Params = Params;
+            this.OwnerData = OwnerData;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="DownloadFile", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class DownloadFileRequest {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public int FileTypeInt;
+        
+        public DownloadFileRequest() {
+        }
+        
+        public DownloadFileRequest(int FileTypeInt) {
+            this.FileTypeInt = FileTypeInt;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="DownloadFileResponse", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class DownloadFileResponse {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        [System.Xml.Serialization.SoapElementAttribute(DataType="base64Binary")]
+        public byte[] @return;
+        
+        public DownloadFileResponse() {
+        }
+        
+        public DownloadFileResponse(byte[] @return) {
+            this.@return = @return;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="MoveFileToDBRootDirResponse", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class MoveFileToDBRootDirResponse {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public bool @return;
+        
+        public MoveFileToDBRootDirResponse() {
+        }
+        
+        public MoveFileToDBRootDirResponse(bool @return) {
+            this.@return = @return;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="GetConfigurationInfo", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class GetConfigurationInfoRequest {
+        public GetConfigurationInfoRequest() {
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="GetFullPatientRecordResponse", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class GetFullPatientRecordResponse {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public string @return;
+        
+        public GetFullPatientRecordResponse() {
+        }
+        
+        public GetFullPatientRecordResponse(string @return) {
+            this.@return = @return;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="UpdateTravelVaccinationsFromRenmeraResponse", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class UpdateTravelVaccinationsFromRenmeraResponse {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public bool @return;
+        
+        public UpdateTravelVaccinationsFromRenmeraResponse() {
+        }
+        
+        public UpdateTravelVaccinationsFromRenmeraResponse(bool @return) {
+            this.@return = @return;
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="GetTravelVaccinationsFile", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class GetTravelVaccinationsFileRequest {
+        public GetTravelVaccinationsFileRequest() {
+        }
+    }
+    
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    [System.Diagnostics.DebuggerStepThrough()]
+    [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
+    [System.ServiceModel.MessageContractAttribute(WrapperName="BlobUtilChangeImageIDResponse", WrapperNamespace="urn:GlobalInterface-IBinaryFile", IsWrapped=true)]
+    public class BlobUtilChangeImageIDResponse {
+        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="", Order=0)]
+        public bool @return;
+        
+        public BlobUtilChangeImageIDResponse() {
+        }
+        
+        public BlobUtilChangeImageIDResponse(bool @return) {
+            this.@return = @return;
+        }
+    }
 }

@@ -33,6 +33,48 @@ namespace CallaVik.common
             notificationMethod = GpxNotificationMethod.Messaging;
         }
 
+        public string OfficePath
+        {
+            get { return _officePath; }
+            set { _officePath = value; }
+        }
+
+        public string ClinicalPath
+        {
+            get { return _clinicalPath; }
+            set { _clinicalPath = value; }
+        }
+
+        public string IcpcPath
+        {
+            get { return _icpcPath; }
+            set { _icpcPath = value; }
+        }
+
+        public string MimsPath
+        {
+            get { return _mimsPath; }
+            set { _mimsPath = value; }
+        }
+
+        public string InstallPath
+        {
+            get { return _installPath; }
+            set { _installPath = value; }
+        }
+
+        public string LoggingLevel
+        {
+            get { return _logLevel; }
+            set { _logLevel = value; }
+        }
+
+        public string LoggingPath
+        {
+            get { return _logPath; }
+            set { _logPath = value; }
+        }
+
         [Browsable(false)]
         public override Dictionary<string, string> Properties
         {
