@@ -143,7 +143,7 @@ namespace CallaVik
             var dataSizeStart = ResultInfoXML.IndexOf("<DATASIZE>", 0);
             var dataSizeEnd = ResultInfoXML.IndexOf("</DATASIZE>", 0);
 
-            if (dataSizeStart * dataSizeEnd != 0)
+            if (dataSizeStart >= 0 && dataSizeEnd >= 0)
             {
                 var sDataSize = ResultInfoXML.Substring(dataSizeStart + "<DATASIZE>".Length,
                                        dataSizeEnd - dataSizeStart - "<DATASIZE>".Length);
@@ -154,7 +154,7 @@ namespace CallaVik
                 }
             }
 
-            if (loadFromStart * loadFromEnd != 0)
+            if (loadFromStart >= 0 && loadFromEnd >= 0)
             {
                 var sLoadFrom = ResultInfoXML.Substring(loadFromStart + "<LOADFROM>".Length,
                                        loadFromEnd - loadFromStart - "<LOADFROM>".Length);
