@@ -105,17 +105,6 @@ namespace CallaVik
                     int documentId = result.GetInt32(result.GetOrdinal("EDOC_ID"));
 
                     GpxDocument gpxDocument = new GpxDocument();
-                    Logger.LogInfo("RenmeRa: GetEdocuments LAZYLOADING(" + DelayedLoading + ")");
-                    if (!DelayedLoading)
-                    {
-                        GetEDocumentContent(gpxDocument, url, documentIdentificator);
-
-                        if (gpxDocument.DocumentData == null || gpxDocument.DocumentData.Length == 0)
-                        {
-                            continue;
-                        }
-                    }
-
                     gpxDocument.Description = DocumentKind.Edoc;
                     gpxDocument.Description = gpxDocument.Description;
                     documentIdentificator.DocumentId = documentId;
@@ -131,6 +120,18 @@ namespace CallaVik
                     gpxDocument.Author = Utils.GeTreatingDoctorNameByCode(doctors, result.GetString(result.GetOrdinal("DOCTOR_CODE")) ?? "");
                     gpxDocument.Subject = (result.GetString(result.GetOrdinal("RESULT_TESTNAME")) ?? "").Trim();
                     gpxDocument.DocumentName = ((documentId + 95)) + gpxDocument.Subject;
+
+                    Logger.LogInfo("RenmeRa: GetEdocuments LAZYLOADING(" + DelayedLoading + ")");
+                    if (!DelayedLoading)
+                    {
+                        GetEDocumentContent(gpxDocument, url, documentIdentificator);
+
+                        if (gpxDocument.DocumentData == null || gpxDocument.DocumentData.Length == 0)
+                        {
+                            continue;
+                        }
+                    }
+
                     int documentDateOrdinal = result.GetOrdinal("SAVED_DATETIME");
                     if (!result.IsDBNull(documentDateOrdinal))
                     {
