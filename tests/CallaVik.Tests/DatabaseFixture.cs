@@ -61,7 +61,7 @@ namespace CallaVik.Tests
             return folder;
         }
 
-        public void WriteClientIni(string patientId, string doctorCode, string url = "http://127.0.0.1:1")
+        public void WriteClientIni(string patientId, string doctorCode, string url = "")
         {
             File.WriteAllText(Path.Combine(Folder, "CRS_Client.ini"),
                 "[AppServer]\nURL=" + url + "\n[RecordConnect]\nPATIENT_ID=" + patientId + "\nDOCTOR_CODE=" + doctorCode + "\n");
@@ -102,7 +102,7 @@ namespace CallaVik.Tests
     }
 
     [CollectionDefinition("Database")]
-    public class DatabaseCollection : ICollectionFixture<DatabaseFixture>
+    public class DatabaseCollection : ICollectionFixture<DatabaseFixture>, ICollectionFixture<AppServerFixture>
     {
     }
 }
