@@ -67,11 +67,13 @@ namespace CallaVik.Tests
         }
 
         [Fact]
-        public void UnzipFileGivesEveryEntryInFolders()
+        public void UnzipFileGivesEveryEntryOfAZipFileInFolders()
         {
             var zipped = Zip(null, "top.txt", "one", "folder/inner.txt", "two");
 
-            var files = Compression.UnzipFile(zipped);
+            var path = Path.GetTempFileName();
+            File.WriteAllBytes(path, zipped);
+            var files = Compression.UnzipFile(path);
 
             Assert.Equal(new[] { "top.txt", "folder/inner.txt" }, files.Select(f => f.Filename));
             Assert.Equal(new[] { "one", "two" }, files.Select(f => Encoding.UTF8.GetString(f.FileData)));

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using CallaVik.common;
@@ -203,6 +204,9 @@ namespace CallaVik.Tests
             Assert.Equal(new[] { "BP=120/80", "Weight=80" }, items.Select(i => i.Name + "=" + i.Value));
             Assert.Equal(start, items[0].ObservationDate);
             Assert.Empty(observations.Single(o => o.Items.Count == 0).Items);
+            var manager = new GpxObservationManager();
+            Assert.Equal(0, CallaVik.ExtractSpecificObservations(manager, new Dictionary<GpxCode, List<GpxCode>>()));
+            Assert.Empty(manager.Observations);
             plugin.Close();
         }
 
