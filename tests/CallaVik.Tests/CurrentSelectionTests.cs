@@ -1,5 +1,3 @@
-using System.Diagnostics;
-using System.IO;
 using Xunit;
 
 namespace CallaVik.Tests
@@ -16,9 +14,7 @@ namespace CallaVik.Tests
 
         private static void ClientStandIn(string command)
         {
-            var script = Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(DatabaseFixture.RepoRoot, "stubs/crs-client.sh") + "\" " + command) { UseShellExecute = false });
-            script.WaitForExit();
-            Assert.Equal(0, script.ExitCode);
+            DatabaseFixture.RunScript("stubs/crs-client.sh", command);
         }
 
         [Fact]

@@ -54,11 +54,18 @@ namespace CallaVik.Tests
         public static string CreateDatabases()
         {
             var folder = Path.Combine(Path.GetTempPath(), "callavik-tests-" + Guid.NewGuid().ToString("N"));
-            var script = Process.Start(new ProcessStartInfo("bash",
-                "\"" + Path.Combine(RepoRoot, "stubs/db/create-databases.sh") + "\" \"" + folder + "\"") { UseShellExecute = false });
-            script.WaitForExit();
-            Assert.Equal(0, script.ExitCode);
+            RunScript("stubs/db/create-databases.sh", "\"" + folder + "\"");
             return folder;
+        }
+
+        /// <summary>
+        /// Runs one of the project's bash scripts, given by its path in the project, and checks it succeeds.
+        /// </summary>
+        public static void RunScript(string script, string arguments)
+        {
+            var process = Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(RepoRoot, script) + "\" " + arguments) { UseShellExecute = false });
+            process.WaitForExit();
+            Assert.Equal(0, process.ExitCode);
         }
 
         public void WriteClientIni(string patientId, string doctorCode, string url = "")
