@@ -13,7 +13,7 @@ namespace CallaVik.common
         private static string INI_MSSQL_CLINICAL_DB_PATH = "ClinicalSQLDatabase";
         private static string INI_MSSQL_OFFICE_DB_PATH = "OfficeSQLDatabase";
         private static string INI_MSSQL_OFFICE_USER_ID = "OfficeSQLUserId";
-        private static string INI_MSSQL_CLINICAL_USER_ID = "OfficeSQLUserId";
+        private static string INI_MSSQL_CLINICAL_USER_ID = "ClinicalSQLUserId";
         private static string INI_MSSQL_OFFICE_PWD = "OfficeSQLPwd";
         private static string INI_MSSQL_CLINICAL_PWD = "ClinicalSQLPwd";
 

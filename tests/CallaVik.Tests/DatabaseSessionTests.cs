@@ -21,7 +21,7 @@ namespace CallaVik.Tests
         private const string FirebirdAndSqlServer =
             "[Session1]\nPatientsDatabasePath=fbhost:/db/office.fdb\nClinicalDatabasePath=fbhost:/db/clinical.fdb\nPort=9001\n" +
             "[session2]\nClinicalSQLDatabase=sql:1\\inst:practicerenmera\nOfficeSQLDatabase=sql:1\\inst:OfficeDb\n" +
-            "OfficeSQLUserId=user\nClinicalSQLPwd=cpw\nOfficeSQLPwd=opw\nPort=9002\n";
+            "OfficeSQLUserId=user\nClinicalSQLUserId=cuser\nClinicalSQLPwd=cpw\nOfficeSQLPwd=opw\nPort=9002\n";
 
         [Fact]
         public void GetSessionsReadsFirebirdAndSqlServerSectionsUntilAGap()
@@ -36,9 +36,9 @@ namespace CallaVik.Tests
                          new[] { sessions[0].PatientsDBName, sessions[0].ClinicalDBName, sessions[0].IcpcDBName, sessions[0].MimsDBName });
             Assert.Equal(9001, sessions[0].ServerPort);
             Assert.True(sessions[1].isMsSql());
-            Assert.Equal(new[] { "sql:1\\inst", "practicerenmera", "sql:1\\inst", "OfficeDb", "user", "cpw", "opw" },
+            Assert.Equal(new[] { "sql:1\\inst", "practicerenmera", "sql:1\\inst", "OfficeDb", "cuser", "user", "cpw", "opw" },
                          new[] { sessions[1].ClinicalServerName, sessions[1].ClinicalDBName, sessions[1].OfficeServerName, sessions[1].PatientsDBName,
-                                 sessions[1].ClinicalUserId, sessions[1].ClinicalPwd, sessions[1].OfficePwd });
+                                 sessions[1].ClinicalUserId, sessions[1].OfficeUserId, sessions[1].ClinicalPwd, sessions[1].OfficePwd });
             Assert.Equal(9002, sessions[1].ServerPort);
             Assert.Equal(9877, DatabaseSessionHandler.GetSessions(WriteIni("b.ini", "[Session1]\nPatientsDatabasePath=x:/o.fdb\n"))[0].ServerPort);
         }
