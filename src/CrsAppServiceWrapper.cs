@@ -168,9 +168,10 @@ namespace CallaVik
 
         private static BinaryFileClient NewClient(string url)
         {
-            // 5,242,880 bytes is 5 MB, matching the service's chunk size. The pool and
+            // The service returns up to 5 MB (5,242,880 bytes) a call, as base64, a third bigger,
+            // inside the SOAP envelope, so the buffer is twice that size. The pool and
             // received-message limits follow the buffer size, so a larger reply is rejected.
-            var basicHttpBinding = new BasicHttpBinding { Name = "IBinaryFilebinding", MaxBufferSize = 5242880 };
+            var basicHttpBinding = new BasicHttpBinding { Name = "IBinaryFilebinding", MaxBufferSize = 2 * 5242880 };
             basicHttpBinding.MaxBufferPoolSize = basicHttpBinding.MaxBufferSize;
             basicHttpBinding.MaxReceivedMessageSize = basicHttpBinding.MaxBufferSize;
             // The service is reached at the given url plus /soap/IBinaryFile.

@@ -16,9 +16,8 @@ namespace AppServer
         private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
         private static readonly XNamespace Service = "urn:GlobalInterface-IBinaryFile";
 
-        // The client refuses a reply over 5,242,880 bytes, and base64 makes the data a third
-        // bigger, so a chunk of 3,000,000 bytes stays well under that.
-        private const int DefaultChunkSize = 3000000;
+        // The service hands out 5 MB (5,242,880 bytes) at a time.
+        private const int DefaultChunkSize = 5242880;
 
         public static int Main(string[] args)
         {
