@@ -185,10 +185,10 @@ namespace CallaVik.common
             {
                 using (var reader = cmd.ExecuteReader())
                 {
-                    // Only the first row is read. With no rows, the result is "".
+                    // Only the first row is read. With no rows, or a NULL, the result is "".
                     if (reader.Read())
                     {
-                        outstr = reader.GetString(reader.GetOrdinal(fieldName)) ?? "";
+                        outstr = reader.IsDBNull(reader.GetOrdinal(fieldName)) ? "" : reader.GetString(reader.GetOrdinal(fieldName));
                     }
                 }
             }
@@ -205,7 +205,7 @@ namespace CallaVik.common
                 {
                     if (reader.Read())
                     {
-                        outstr = reader.GetString(reader.GetOrdinal(fieldName)) ?? "";
+                        outstr = reader.IsDBNull(reader.GetOrdinal(fieldName)) ? "" : reader.GetString(reader.GetOrdinal(fieldName));
                     }
                 }
             }
@@ -224,7 +224,7 @@ namespace CallaVik.common
                 catch (DbException ex)
                 {
                     // The SQL text is wrapped into the message so the failing statement shows up.
-                    throw new RenmeraException(string.Format("Error " + ex.Message + " executing sql [" + sql + "]"), ex);
+                    throw new RenmeraException(string.Format("Error {0} executing sql [{1}]", ex.Message, sql), ex);
                 }
 
             }
@@ -241,7 +241,7 @@ namespace CallaVik.common
                 }
                 catch (DbException ex)
                 {
-                    throw new RenmeraException(string.Format("Error " + ex.Message + " executing sql [" + sql + "]"), ex);
+                    throw new RenmeraException(string.Format("Error {0} executing sql [{1}]", ex.Message, sql), ex);
                 }
 
             }
@@ -258,7 +258,7 @@ namespace CallaVik.common
                 }
                 catch (DbException ex)
                 {
-                    throw new RenmeraException(string.Format("Error " + ex.Message + " executing sql [" + sql + "]"), ex);
+                    throw new RenmeraException(string.Format("Error {0} executing sql [{1}]", ex.Message, sql), ex);
                 }
 
             }
@@ -275,7 +275,7 @@ namespace CallaVik.common
                 }
                 catch (DbException ex)
                 {
-                    throw new RenmeraException(string.Format("Error " + ex.Message + " executing sql [" + sql + "]"), ex);
+                    throw new RenmeraException(string.Format("Error {0} executing sql [{1}]", ex.Message, sql), ex);
                 }
 
             }
