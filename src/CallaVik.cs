@@ -490,8 +490,8 @@ namespace CallaVik
         
         public void Dispose()
         {
-            // Throws NullReferenceException if Open(Dictionary) was never called.
-            DataAccess.Dispose();
+            if (DataAccess != null)
+                DataAccess.Dispose();
         }
     }
 }
