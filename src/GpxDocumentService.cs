@@ -117,7 +117,7 @@ namespace CallaVik
                     // GetDocumentContent. Any field needed for loading must be set before this
                     // line.
                     gpxDocument.DocumentId = ObjectToString(documentIdentificator);
-                    gpxDocument.Author = Utils.GeTreatingDoctorNameByCode(doctors, result.GetString(result.GetOrdinal("DOCTOR_CODE")) ?? "");
+                    gpxDocument.Author = Utils.GetTreatingDoctorNameByCode(doctors, result.GetString(result.GetOrdinal("DOCTOR_CODE")) ?? "");
                     gpxDocument.Subject = (result.GetString(result.GetOrdinal("RESULT_TESTNAME")) ?? "").Trim();
                     gpxDocument.DocumentName = ((documentId + 95)) + gpxDocument.Subject;
 
@@ -197,7 +197,7 @@ namespace CallaVik
                     documentIdentificator.PatientId = patientId;
                     documentIdentificator.DocumentKind = DocumentKind.Image;
                     gpxDocument.DocumentId = ObjectToString(documentIdentificator);
-                    gpxDocument.Author = Utils.GeTreatingDoctorNameByCode(doctors, result.GetString(result.GetOrdinal("DOCTOR_CODE")) ?? "");
+                    gpxDocument.Author = Utils.GetTreatingDoctorNameByCode(doctors, result.GetString(result.GetOrdinal("DOCTOR_CODE")) ?? "");
                     gpxDocument.Subject = (result.GetString(result.GetOrdinal("IMAGE_DESC")) ?? "").Trim();
                     gpxDocument.DocumentName = (documentId) + gpxDocument.Subject;
                     gpxDocument.Description = DocumentKind.Image;
@@ -254,7 +254,7 @@ namespace CallaVik
                     documentIdentificator.PatientId = patientId;
                     documentIdentificator.DocumentKind = DocumentKind.RefDocument;
                     gpxDocument.DocumentId = ObjectToString(documentIdentificator);
-                    gpxDocument.Author = Utils.GeTreatingDoctorNameByCode(doctors, result.GetString(result.GetOrdinal("DOCTOR_CODE")) ?? "");
+                    gpxDocument.Author = Utils.GetTreatingDoctorNameByCode(doctors, result.GetString(result.GetOrdinal("DOCTOR_CODE")) ?? "");
                     // CLINICAL_NOTES is used as the Subject while the name is built. Further down,
                     // the Subject is replaced by the SUBJECT column.
                     gpxDocument.Subject = (result.GetString(result.GetOrdinal("CLINICAL_NOTES")) ?? "").Trim();

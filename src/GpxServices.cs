@@ -509,7 +509,7 @@ namespace CallaVik
                             var doctorCode = (reader.GetString(reader.GetOrdinal("DOCTOR_CODE")) ?? "").Trim();
                             // The doctor code is turned into a display name through the map built
                             // by GetTreatingDoctorsName.
-                            gxpImunisation.AdministeredBy = Utils.GeTreatingDoctorNameByCode(doctors, doctorCode);
+                            gxpImunisation.AdministeredBy = Utils.GetTreatingDoctorNameByCode(doctors, doctorCode);
 
                             list.Add(gxpImunisation);
                         }
@@ -740,7 +740,7 @@ namespace CallaVik
                         var doctorCode = (reader.GetString(reader.GetOrdinal("DOCTOR_CODE")) ?? "").Trim();
                         // RequestedBy was first given the raw code in the initializer; here it is
                         // replaced by the doctor's name.
-                        gpxPathologyReport.RequestedBy = Utils.GeTreatingDoctorNameByCode(doctors, doctorCode);
+                        gpxPathologyReport.RequestedBy = Utils.GetTreatingDoctorNameByCode(doctors, doctorCode);
                         list.Add(gpxPathologyReport);
                     }
                 }

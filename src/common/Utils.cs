@@ -19,7 +19,7 @@ namespace CallaVik.common
         /// The name that GpxServices.GetTreatingDoctorsName mapped to the trimmed code; empty when
         /// the code is not in the map.
         /// </summary>
-        public static string GeTreatingDoctorNameByCode(Dictionary<string, string> doctors, string code)
+        public static string GetTreatingDoctorNameByCode(Dictionary<string, string> doctors, string code)
         {
             string name;
             return doctors.TryGetValue(code.Trim(), out name) ? name : "";
