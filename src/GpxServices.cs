@@ -403,8 +403,8 @@ namespace CallaVik
                             {
 
                                 var onsetDate = reader.GetDateTime(reader.GetOrdinal("ONSET_DATE"));
-                                var onsetPrecission = reader.GetInt16(reader.GetOrdinal("ONSET_PRECISION"));
-                                switch (onsetPrecission)
+                                var onsetPrecision = reader.GetInt16(reader.GetOrdinal("ONSET_PRECISION"));
+                                switch (onsetPrecision)
                                 {
                                     case 0:
                                         gpxDiagnosis.DiagnosisDate = new GpxPartialDate(onsetDate.Year,
@@ -468,7 +468,7 @@ namespace CallaVik
                     {
                         if (reader.IsDBNull(reader.GetOrdinal("DEL_DATETIME")))
                         {
-                            var gxpImunisation = new GpxImmunisation
+                            var gpxImmunisation = new GpxImmunisation
                                                      {
                                                          BatchCode = (reader.GetString(reader.GetOrdinal("BATCH"))??"").Trim(),
                                                          Notes = (reader.GetString(reader.GetOrdinal("COMMENT"))??"").Trim()
@@ -476,42 +476,42 @@ namespace CallaVik
 
                             if (!reader.IsDBNull(reader.GetOrdinal("IMM_DATETIME")))
                             {
-                                gxpImunisation.ImmunisationDate = reader.GetDateTime(reader.GetOrdinal("IMM_DATETIME"));
+                                gpxImmunisation.ImmunisationDate = reader.GetDateTime(reader.GetOrdinal("IMM_DATETIME"));
                             }
                             if (!reader.IsDBNull(reader.GetOrdinal("START_DATETIME")))
                             {
-                                gxpImunisation.EnteredDate = reader.GetDateTime(reader.GetOrdinal("START_DATETIME"));
+                                gpxImmunisation.EnteredDate = reader.GetDateTime(reader.GetOrdinal("START_DATETIME"));
                             }
                             if (!reader.IsDBNull(reader.GetOrdinal("SEQ")))
                             {
                                 // SEQ is the dose sequence, carried as text.
-                                gxpImunisation.Sequence = reader.GetInt32(reader.GetOrdinal("SEQ")).ToString();
+                                gpxImmunisation.Sequence = reader.GetInt32(reader.GetOrdinal("SEQ")).ToString();
                             }
-                            gxpImunisation.Vaccine.Code = (reader.GetString(reader.GetOrdinal("ACIR_CODE")) ?? "").Trim();
+                            gpxImmunisation.Vaccine.Code = (reader.GetString(reader.GetOrdinal("ACIR_CODE")) ?? "").Trim();
                             // The ACIR code is preferred; only when it is empty does the local
                             // CODE stand in, labelled "Not Specified". Because of the LEFT JOIN,
                             // an unknown IMM_TYPE_ID leaves both codes null and the vaccine code
                             // empty.
-                            if (!string.IsNullOrEmpty(gxpImunisation.Vaccine.Code))
+                            if (!string.IsNullOrEmpty(gpxImmunisation.Vaccine.Code))
                             {
-                                gxpImunisation.Vaccine.TerminologyId = "ACIR";
+                                gpxImmunisation.Vaccine.TerminologyId = "ACIR";
                             }
                             else
                             {
-                                gxpImunisation.Vaccine.Code = (reader.GetString(reader.GetOrdinal("CODE")) ?? "").Trim();
-                                gxpImunisation.Vaccine.TerminologyId = "Not Specified";
+                                gpxImmunisation.Vaccine.Code = (reader.GetString(reader.GetOrdinal("CODE")) ?? "").Trim();
+                                gpxImmunisation.Vaccine.TerminologyId = "Not Specified";
                             }
-                            gxpImunisation.Vaccine.Value = (reader.GetString(reader.GetOrdinal("IMM_DESC")) ??   "").Trim();
-                            Logger.LogInfo("GetImmunisationList gpxImmunisation.Vaccine.Code:" + gxpImunisation.Vaccine.Code);
-                            Logger.LogInfo("GetImmunisationList gpxImmunisation.Vaccine.Value:" + gxpImunisation.Vaccine.Value);
-                            Logger.LogInfo("gpxImmunisation.Vaccine.TerminologyId:" + gxpImunisation.Vaccine.TerminologyId);
+                            gpxImmunisation.Vaccine.Value = (reader.GetString(reader.GetOrdinal("IMM_DESC")) ??   "").Trim();
+                            Logger.LogInfo("GetImmunisationList gpxImmunisation.Vaccine.Code:" + gpxImmunisation.Vaccine.Code);
+                            Logger.LogInfo("GetImmunisationList gpxImmunisation.Vaccine.Value:" + gpxImmunisation.Vaccine.Value);
+                            Logger.LogInfo("gpxImmunisation.Vaccine.TerminologyId:" + gpxImmunisation.Vaccine.TerminologyId);
 
                             var doctorCode = (reader.GetString(reader.GetOrdinal("DOCTOR_CODE")) ?? "").Trim();
                             // The doctor code is turned into a display name through the map built
                             // by GetTreatingDoctorsName.
-                            gxpImunisation.AdministeredBy = Utils.GetTreatingDoctorNameByCode(doctors, doctorCode);
+                            gpxImmunisation.AdministeredBy = Utils.GetTreatingDoctorNameByCode(doctors, doctorCode);
 
-                            list.Add(gxpImunisation);
+                            list.Add(gpxImmunisation);
                         }
                     }
                 }
@@ -809,8 +809,8 @@ namespace CallaVik
                             {
 
                                 var onsetDate = reader.GetDateTime(reader.GetOrdinal("ONSET_DATE"));
-                                var onsetPrecission = reader.GetInt16(reader.GetOrdinal("ONSET_PRECISION"));
-                                switch (onsetPrecission)
+                                var onsetPrecision = reader.GetInt16(reader.GetOrdinal("ONSET_PRECISION"));
+                                switch (onsetPrecision)
                                 {
                                     case 0:
                                         gpxProcedure.ProcedureDate = new GpxPartialDate(onsetDate.Year,
