@@ -106,7 +106,6 @@ namespace CallaVik
 
                     GpxDocument gpxDocument = new GpxDocument();
                     gpxDocument.Description = DocumentKind.Edoc;
-                    gpxDocument.Description = gpxDocument.Description;
                     documentIdentificator.DocumentId = documentId;
                     documentIdentificator.PatientId = patientId;
                     // The attachment type is stored in the identifier so that later on-demand
@@ -119,7 +118,7 @@ namespace CallaVik
                     gpxDocument.DocumentId = ObjectToString(documentIdentificator);
                     gpxDocument.Author = Utils.GetTreatingDoctorNameByCode(doctors, result.GetString(result.GetOrdinal("DOCTOR_CODE")) ?? "");
                     gpxDocument.Subject = (result.GetString(result.GetOrdinal("RESULT_TESTNAME")) ?? "").Trim();
-                    gpxDocument.DocumentName = ((documentId + 95)) + gpxDocument.Subject;
+                    gpxDocument.DocumentName = (documentId + 95) + gpxDocument.Subject;
 
                     Logger.LogInfo("RenmeRa: GetEdocuments LAZYLOADING(" + DelayedLoading + ")");
                     if (!DelayedLoading)
@@ -150,26 +149,24 @@ namespace CallaVik
             return documents;
         }
 
-        private static byte[] AttachmentContent(string message, byte[] attachment)
+        private static byte[] AttachmentContent(string message)
         {
             // Takes the text between "^Base64^" and the first following "||||||F". If there is no
             // match, Groups[1] is an empty string, and FromBase64String returns an empty array.
             // That empty array then leaves the document out when loading eagerly.
-            var regexObj = new Regex(@"\^Base64\^(.*?)\|\|\|\|\|\|F"); // first occurence is used
+            var regexObj = new Regex(@"\^Base64\^(.*?)\|\|\|\|\|\|F"); // first occurrence is used
             Match matchResult = regexObj.Match(message);
             // Throws FormatException if the captured text is not valid Base64.
-            attachment = Convert.FromBase64String(matchResult.Groups[1].ToString());
-            return attachment;
+            return Convert.FromBase64String(matchResult.Groups[1].ToString());
         }
 
-        private static string AttachmentExtention(string message, string extention)
+        private static string AttachmentExtension(string message)
         {
             // The extension is the text after the first "|ED|" up to the next "^". If there is no
             // match, the result is an empty string.
-            var regexObj = new Regex(@"\|ED\|(.*?)\^"); // first occurence is used
+            var regexObj = new Regex(@"\|ED\|(.*?)\^"); // first occurrence is used
             Match matchResult = regexObj.Match(message);
-            extention = matchResult.Groups[1].ToString();
-            return extention;
+            return matchResult.Groups[1].ToString();
         }
 
         private static List<GpxDocument> GetImages(string url, bool DelayedLoading, DatabaseAccess dataAccess, int patientId, 
@@ -199,7 +196,7 @@ namespace CallaVik
                     gpxDocument.DocumentId = ObjectToString(documentIdentificator);
                     gpxDocument.Author = Utils.GetTreatingDoctorNameByCode(doctors, result.GetString(result.GetOrdinal("DOCTOR_CODE")) ?? "");
                     gpxDocument.Subject = (result.GetString(result.GetOrdinal("IMAGE_DESC")) ?? "").Trim();
-                    gpxDocument.DocumentName = (documentId) + gpxDocument.Subject;
+                    gpxDocument.DocumentName = documentId + gpxDocument.Subject;
                     gpxDocument.Description = DocumentKind.Image;
 
                     Logger.LogInfo("RenmeRa: GetEdocuments GetImages(" + DelayedLoading + ")");
@@ -270,7 +267,7 @@ namespace CallaVik
                         }
                     }
 
-                    gpxDocument.DocumentName = (documentId) + gpxDocument.Subject;
+                    gpxDocument.DocumentName = documentId + gpxDocument.Subject;
                     int documentDateOrdinal = result.GetOrdinal("START_DATETIME");
                     if (!result.IsDBNull(documentDateOrdinal))
                     {
@@ -298,7 +295,7 @@ namespace CallaVik
         /// zipped bytes are kept as the data. The zip entry's file name, without its path, is
         /// appended to the current DocumentName.
         /// </summary>
-        private static void GetUnzipedContent(byte[] data, GpxDocument gpxDocument)
+        private static void GetUnzippedContent(byte[] data, GpxDocument gpxDocument)
         {
             if (data != null && data.Length > 0 && Compression.IsZip(data))
             {
@@ -363,7 +360,7 @@ namespace CallaVik
                     // An empty or unknown type code gives an empty type name instead of throwing.
                     string docTypeName = GetDocumentName(documentTypes, docType);
 
-                    gpxDocument.DocumentName = ((documentId + 95)) + docTypeName;
+                    gpxDocument.DocumentName = (documentId + 95) + docTypeName;
 
                     gpxDocument.DocumentExtension = documentExtension;
                     // The extension is appended only when DOCUMENT_BLOB_TYPE is not blank, so
@@ -383,33 +380,33 @@ namespace CallaVik
         {
             // The boolean argument tells GetDocumentBlob which source to read: false here for
             // patient documents, true in the referral loader.
-            byte[] data = CrsAppServiceWrapper.GetDocumentBlob(url, documentIdentificator.PatientId, false, Convert.ToInt32(documentIdentificator.DocumentId));
-            GetUnzipedContent(data, gpxDocument);
+            byte[] data = CrsAppServiceWrapper.GetDocumentBlob(url, documentIdentificator.PatientId, false, documentIdentificator.DocumentId);
+            GetUnzippedContent(data, gpxDocument);
         }
 
         private static void GetReferralDocumentContent(GpxDocument gpxDocument, string url, DocumentIdentificator documentIdentificator)
         {
-            byte[] data = CrsAppServiceWrapper.GetDocumentBlob(url, documentIdentificator.PatientId, true, Convert.ToInt32(documentIdentificator.DocumentId));
-            GetUnzipedContent(data, gpxDocument);
+            byte[] data = CrsAppServiceWrapper.GetDocumentBlob(url, documentIdentificator.PatientId, true, documentIdentificator.DocumentId);
+            GetUnzippedContent(data, gpxDocument);
         }
 
         private static void GetImageDocumentContent(GpxDocument gpxDocument, string url, DocumentIdentificator documentIdentificator)
         {
-            byte[] data = CrsAppServiceWrapper.GetImageBlob(url, documentIdentificator.PatientId, Convert.ToInt32(documentIdentificator.DocumentId));
-            GetUnzipedContent(data, gpxDocument);
+            byte[] data = CrsAppServiceWrapper.GetImageBlob(url, documentIdentificator.PatientId, documentIdentificator.DocumentId);
+            GetUnzippedContent(data, gpxDocument);
         }
 
         private static void GetEDocumentContent(GpxDocument gpxDocument, string url, DocumentIdentificator documentIdentificator)
         {
             // An e-document comes back as text, not bytes. Any binary content has to be extracted
             // from the message itself.
-            string documentData = CrsAppServiceWrapper.GetEDocumentBlobAsString(url, documentIdentificator.PatientId, Convert.ToInt32(documentIdentificator.DocumentId));
+            string documentData = CrsAppServiceWrapper.GetEDocumentBlobAsString(url, documentIdentificator.PatientId, documentIdentificator.DocumentId);
             if (string.IsNullOrEmpty(documentData))
             {
                 return;
             }
             byte[] documentContent = new byte[0];
-            string attachementExtension = "";
+            string attachmentExtension = "";
             string documentDescription = gpxDocument.Description;
             // Content is extracted only when Description is already set. Otherwise the document is
             // left without data.
@@ -418,24 +415,23 @@ namespace CallaVik
                 return;
             }
 
-            AttachmenType attachmenType = documentIdentificator.AttachmenType;
             // Only HL7 attachments yield content. For any other type, DocumentData is set to an
             // empty array.
-            switch (attachmenType)
+            switch (documentIdentificator.AttachmenType)
             {
                 case AttachmenType.HL7:
-                    attachementExtension = AttachmentExtention(documentData, attachementExtension);
+                    attachmentExtension = AttachmentExtension(documentData);
                     // Without an extension, the attachment is not decoded and DocumentData is not
                     // changed.
-                    if (attachementExtension.Trim() == "") 
+                    if (attachmentExtension.Trim() == "") 
                         return;
-                    documentContent = AttachmentContent(documentData, documentContent);
+                    documentContent = AttachmentContent(documentData);
                     break;
             }
 
             gpxDocument.DocumentData = documentContent;
 
-            gpxDocument.DocumentName = gpxDocument.DocumentName + "." + attachementExtension;
+            gpxDocument.DocumentName = gpxDocument.DocumentName + "." + attachmentExtension;
         }
 
         /// <summary>
