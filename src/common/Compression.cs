@@ -29,12 +29,12 @@ namespace CallaVik.common
                     {
                         // Copies in 100 KB blocks until Read returns 0, which marks the end of the
                         // decompressed data.
-                        byte[] xx = new byte[102400];
-                        int myoutbyte = mydecompress.Read(xx, 0, xx.Length);
-                        while (myoutbyte > 0)
+                        byte[] buffer = new byte[102400];
+                        int len = mydecompress.Read(buffer, 0, buffer.Length);
+                        while (len > 0)
                         {
-                            writer.Write(xx, 0, myoutbyte);
-                            myoutbyte = mydecompress.Read(xx, 0, xx.Length);
+                            writer.Write(buffer, 0, len);
+                            len = mydecompress.Read(buffer, 0, buffer.Length);
                         }
                         mydecompress.Close();
                     }
@@ -107,16 +107,16 @@ namespace CallaVik.common
                     {
                         // FullName includes the entry's folder path inside the archive.
                         destinationFilename = fileList[0].FullName;
-                        using(var outStread = fileList[0].OpenRead())
+                        using(var outStream = fileList[0].OpenRead())
                         {
-                            var len = outStread.Read(buffer, 0, buffer.Length);
+                            var len = outStream.Read(buffer, 0, buffer.Length);
                             while (len > 0)
                             {
                                 destStream.Write(buffer, 0, len);
-                                len = outStread.Read(buffer, 0, buffer.Length);
+                                len = outStream.Read(buffer, 0, buffer.Length);
                             }
 
-                            outStread.Close();
+                            outStream.Close();
                         }
 
                         destinationFile = destStream.ToArray();
@@ -173,16 +173,16 @@ namespace CallaVik.common
                         // previous entry's bytes out of the next.
                         destStream.SetLength(0);
                         var destDetail = new CompressionFileDetail { Filename = thisFile.FullName };
-                        using (var outStread = thisFile.OpenRead())
+                        using (var outStream = thisFile.OpenRead())
                         {
-							var len = outStread.Read(buffer, 0, buffer.Length);
+							var len = outStream.Read(buffer, 0, buffer.Length);
                             while (len > 0)
                             {
                                 destStream.Write(buffer, 0, len);
-                                len = outStread.Read(buffer, 0, buffer.Length);
+                                len = outStream.Read(buffer, 0, buffer.Length);
                             }
 
-                            outStread.Close();
+                            outStream.Close();
                         }
 
                         destDetail.FileData = destStream.ToArray();
