@@ -29,20 +29,20 @@ namespace CallaVik.common
         private static void checkSessions(List<DatabaseSession> sessions)
         {
             var dbs = new Dictionary<string,int>();
-            string tmp;
+            string token;
             int currCount;
 
             foreach (var s in sessions) {
                 if (!string.IsNullOrEmpty(s.ClinicalServerName) && !string.IsNullOrEmpty(s.ClinicalDBName)) {
-                    // Drops the last 6 characters, so "practicezedmed" becomes "practice". Names
-                    // shorter than 6 characters throw.
-                    tmp = s.ClinicalDBName.Substring(0, s.ClinicalDBName.Length - RENMERA_SUFFIX.Length);
+                    // Drops as many characters as "renmera" has, so "practicerenmera" becomes
+                    // "practice". Shorter names throw.
+                    token = s.ClinicalDBName.Substring(0, s.ClinicalDBName.Length - RENMERA_SUFFIX.Length);
 
                     currCount = 0;
-                    if (dbs.ContainsKey(tmp))
-                        currCount = dbs[tmp];
-                    dbs.Remove(tmp);
-                    dbs.Add(tmp, ++currCount);
+                    if (dbs.ContainsKey(token))
+                        currCount = dbs[token];
+                    dbs.Remove(token);
+                    dbs.Add(token, ++currCount);
                 }
             }
 
@@ -148,7 +148,7 @@ namespace CallaVik.common
                     sessionCnt++;
                 }
                 // The duplicate check runs only after every section has been read.
-                checkSessions((dbs));
+                checkSessions(dbs);
             } else {
                 throw new Exception("GetSessions with empty ini file path");
             }
