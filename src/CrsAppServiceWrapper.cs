@@ -123,8 +123,7 @@ namespace CallaVik
                 accumulator.AddRange(returnedData);
                 ExtractResultInfo(resultInfoXml, out loadFrom, out totalDataSize);
             } while (loadFrom < totalDataSize);
-            returnedData = accumulator.ToArray();
-            return returnedData;
+            return accumulator.ToArray();
         }
 
         /// <summary>
