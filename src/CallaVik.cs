@@ -52,7 +52,7 @@ namespace CallaVik
             }
         }
 
-        #region ConstructorsRenmera
+        #region Constructors
 
         /// <summary>
         /// Public zero args constructor</summary>
