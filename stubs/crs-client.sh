@@ -10,6 +10,7 @@ case "${1:-}" in
     mkdir -p "$folder"
     cp /bin/sleep "$folder/CRS_Client"
     pgrep -x CRS_Client >/dev/null || { nohup "$folder/CRS_Client" infinity >/dev/null 2>&1 & }
+    for _ in $(seq 50); do pgrep -x CRS_Client >/dev/null && break; sleep 0.1; done
     ;;
   stop)
     pkill -x CRS_Client || true
